@@ -1,0 +1,1175 @@
+namespace DORDETEC.Comm485.DS899
+{
+    /// <summary>
+    /// 红光灯开启成功的应答数据包
+    /// </summary>
+    public class OpenRedLedRespondPackage : FramePackage
+    {
+        public OpenRedLedRespondPackage()
+        {
+            this.DataSegment.Signal = 0x03;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public OperateResultEnum OperateResult
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (OperateResultEnum)result;
+                }
+
+                return OperateResultEnum.None;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 红光灯关闭请求数据包
+    /// </summary>
+    public class CloseRedLedSendPackage : FramePackage
+    {
+        public CloseRedLedSendPackage()
+        {
+            this.DataSegment.Signal = 0x04;
+        }
+    }
+
+    /// <summary>
+    /// 开启绿灯请求数据包
+    /// </summary>
+    public class OpenGreenLedSendPackage : FramePackage
+    {
+        public OpenGreenLedSendPackage()
+        {
+            this.DataSegment.Signal = 0x13;
+        }
+
+        /// <summary>
+        /// 绿灯闪烁模式（绿灯开灯模式），0x00-常闭，0x01-常开，0x02-闪烁
+        /// </summary>
+        public byte Mode
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 2))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 时长，单位为100毫秒
+        /// </summary>
+        public byte Time
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 2))
+                {
+                    return this.DataSegment.Data[1];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte mode, byte time)
+        {
+            try
+            {
+                byte[] packageData = new byte[2];
+                packageData[0] = mode;
+                packageData[1] = time;
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+
+                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 读取所有配置参数的应答数据包
+    /// </summary>
+    public class ParameterReadRespondPackage : FramePackage
+    {
+        public ParameterReadRespondPackage()
+        {
+            this.DataSegment.Signal = 0xE6;
+        }
+
+        /// <summary>
+        /// 门锁设备标识符，具有唯一性
+        /// </summary>
+        public byte DeviceID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 门锁设备所在的区域ID，用于标记设备所处区域，目前协议支持~个区域，取值范围1~255。
+        /// </summary>
+        public byte AreaID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[1];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 绿灯闪烁模式（绿灯开灯模式）
+        /// </summary>
+        public byte Mode
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[2];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 时长
+        /// </summary>
+        public byte Time
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[3];
+                }
+                return 0;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID) + ",";
+
+                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+
+                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+
+                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 成功设置所有参数的应答数据包
+    /// </summary>
+    public class ParameterSetRespondPackage : FramePackage
+    {
+        public ParameterSetRespondPackage()
+        {
+            this.DataSegment.Signal = 0xE5;
+        }
+
+        /// <summary>
+        /// 门锁设备标识符，具有唯一性
+        /// </summary>
+        public byte DeviceID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 门锁设备所在的区域ID，用于标记设备所处区域，目前协议支持~个区域，取值范围1~255。
+        /// </summary>
+        public byte AreaID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[1];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 绿灯闪烁模式（绿灯开灯模式）
+        /// </summary>
+        public byte Mode
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[2];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 时长
+        /// </summary>
+        public byte Time
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 4))
+                {
+                    return this.DataSegment.Data[3];
+                }
+                return 0;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID) + ",";
+
+                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+
+                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+
+                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 读取锁具所有配置参数请求数据包
+    /// </summary>
+    public class ParameterReadSendPackage : FramePackage
+    {
+        public ParameterReadSendPackage()
+        {
+            this.DataSegment.Signal = 0xE6;
+        }
+    }
+
+    /// <summary>
+    /// 设置指定参数请求数据包
+    /// </summary>
+    public class ParameterSetSendPackage : FramePackage
+    {
+        public ParameterSetSendPackage()
+        {
+            this.DataSegment.Signal = 0xE5;
+        }
+
+        /// <summary>
+        /// 门锁设备所在的区域ID，用于标记设备所处区域，目前协议支持~个区域，取值范围1~255。
+        /// </summary>
+        public byte AreaID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 3))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 绿灯闪烁模式（绿灯开灯模式）
+        /// </summary>
+        public byte Mode
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 3))
+                {
+                    return this.DataSegment.Data[1];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 时长
+        /// </summary>
+        public byte Time
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 3))
+                {
+                    return this.DataSegment.Data[2];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte areaID, byte mode, byte time)
+        {
+            try
+            {
+                byte[] packageData = new byte[3];
+                packageData[0] = areaID;
+                packageData[1] = mode;
+                packageData[2] = time;
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+
+                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+
+                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 红光灯开启请求数据包
+    /// </summary>
+    public class OpenRedLedSendPackage : FramePackage
+    {
+        public OpenRedLedSendPackage()
+        {
+            this.DataSegment.Signal = 0x03;
+        }
+
+        /// <summary>
+        /// 红灯闪烁模式（红灯开灯模式），0x00-常闭，0x01-常开，0x02-闪烁，0x03-蜂鸣
+        /// </summary>
+        public byte Mode
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 2))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 时长，单位为100毫秒
+        /// </summary>
+        public byte Time
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 2))
+                {
+                    return this.DataSegment.Data[1];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte mode, byte time)
+        {
+            try
+            {
+                byte[] packageData = new byte[2];
+                packageData[0] = mode;
+                packageData[1] = time;
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+
+                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 设置设备标识符请求数据包
+    /// </summary>
+    public class DeviceIDSetSendPackage : FramePackage
+    {
+        public DeviceIDSetSendPackage()
+        {
+            this.DataSegment.Signal = 0xD3;
+        }
+
+        /// <summary>
+        /// 设备识别符
+        /// </summary>
+        public byte DeviceID
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && (this.DataSegment.Data.Length >= 1))
+                {
+                    return this.DataSegment.Data[0];
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte devID)
+        {
+            try
+            {
+                byte[] packageData = new byte[1];
+                packageData[0] = devID;
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 删除卡片的应答数据包
+    /// </summary>
+    public class CardDeleteRespondPackage : FramePackage
+    {
+        public CardDeleteRespondPackage()
+        {
+            this.DataSegment.Signal = 0xEB;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public byte Result
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return result;
+                }
+
+                return 0;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "Result=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Result);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 增加卡片的应答数据包
+    /// </summary>
+    public class CardAddRespondPackage : FramePackage
+    {
+        public CardAddRespondPackage()
+        {
+            this.DataSegment.Signal = 0xE3;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public byte Result
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return result;
+                }
+
+                return 0;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "Result=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Result);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 删除卡片请求数据包
+    /// </summary>
+    public class CardDeleteSendPackage : FramePackage
+    {
+        public CardDeleteSendPackage()
+        {
+            this.DataSegment.Signal = 0xEB;
+        }
+
+        /// <summary>
+        /// 卡片ID
+        /// </summary>
+        public byte[] CardID
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 4)
+                {
+                    byte[] result = new byte[4];
+
+                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
+
+                    return result;
+                }
+
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte[] cardID)
+        {
+            if (cardID == null || cardID.Length != 4)
+                return false;
+
+            try
+            {
+                byte[] packageData = new byte[4];
+                packageData[0] = cardID[0];
+                packageData[1] = cardID[1];
+                packageData[2] = cardID[2];
+                packageData[3] = cardID[3];
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, true);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 清除卡片成功的应答数据包
+    /// </summary>
+    public class CardClearRespondPackage : FramePackage
+    {
+        public CardClearRespondPackage()
+        {
+            this.DataSegment.Signal = 0xE2;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public OperateResultEnum OperateResult
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (OperateResultEnum)result;
+                }
+
+                return OperateResultEnum.None;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 增加卡片请求数据包
+    /// </summary>
+    public class CardAddSendPackage : FramePackage
+    {
+        public CardAddSendPackage()
+        {
+            this.DataSegment.Signal = 0xE3;
+        }
+
+        /// <summary>
+        /// 卡片ID
+        /// </summary>
+        public byte[] CardID
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 4)
+                {
+                    byte[] result = new byte[4];
+
+                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
+
+                    return result;
+                }
+
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 配置数据包数据段
+        /// </summary>
+        /// <returns></returns>
+        public bool SetPackageData(byte[] cardID)
+        {
+            if (cardID == null || cardID.Length != 4)
+                return false;
+
+            try
+            {
+                byte[] packageData = new byte[4];
+                packageData[0] = cardID[0];
+                packageData[1] = cardID[1];
+                packageData[2] = cardID[2];
+                packageData[3] = cardID[3];
+
+                DataPackage dataSegment = this.DataSegment;
+                dataSegment.Data = packageData;
+                this.DataSegment = dataSegment;
+
+                this.DataLength = this.DataSegment.PackageLength;
+
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, true);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 关锁电磁铁成功的应答数据包
+    /// </summary>
+    public class LockCloseRespondPackage : FramePackage
+    {
+        public LockCloseRespondPackage()
+        {
+            this.DataSegment.Signal = 0x06;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public OperateResultEnum OperateResult
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (OperateResultEnum)result;
+                }
+
+                return OperateResultEnum.None;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 清除卡片请求数据包
+    /// </summary>
+    public class CardClearSendPackage : FramePackage
+    {
+        public CardClearSendPackage()
+        {
+            this.DataSegment.Signal = 0xE2;
+        }
+    }
+
+    /// <summary>
+    /// 初始化请求数据包
+    /// </summary>
+    public class LockInitSendPackage : FramePackage
+    {
+        public LockInitSendPackage()
+        {
+            this.DataSegment.Signal = 0xD5;
+        }
+    }
+
+    /// <summary>
+    /// 初始化应答数据包
+    /// </summary>
+    public class LockInitRespondPackage : FramePackage
+    {
+        public LockInitRespondPackage()
+        {
+            this.DataSegment.Signal = 0xD5;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public OperateResultEnum OperateResult
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (OperateResultEnum)result;
+                }
+
+                return OperateResultEnum.None;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 查询锁具状态的应答数据包
+    /// </summary>
+    public class LockStateQueryRespondPackage : FramePackage
+    {
+        public LockStateQueryRespondPackage()
+        {
+            this.DataSegment.Signal = 0x16;
+        }
+
+        /// <summary>
+        /// 门空开关状态
+        /// </summary>
+        public LockStateEnum LockState
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (LockStateEnum)result;
+                }
+                return LockStateEnum.None;
+            }
+        }
+
+        /// <summary>
+        /// 卡号，高字节在前
+        /// </summary>
+        public byte[] CardID
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length >= 13)
+                {
+                    byte[] result = new byte[4];
+
+                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 1, 0);
+
+                    return result;
+                }
+
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 开关门事件日志号，0x00=初始化值，门状态不变；0x01=门原来为常闭，用户刷卡后，门成为常开；0x02=门原来为常开，用户刷卡后，门成为常闭；0x03=门打开，设备关锁；
+        /// 0x04=门原来的关着，设备开锁；0x05=门原来关着，但不知道被用户刷卡开锁还是设备开锁；0x06=门原来是开着，但不知道被用户刷卡开锁还是设备开锁
+        /// </summary>
+        public byte LockEvent
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
+                {
+                    byte result = this.DataSegment.Data[11];
+
+                    return result;
+                }
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 卡片有效标志，0x00=有卡，0x01=无卡
+        /// </summary>
+        public byte CardValidFlg
+        {
+            get
+            {
+                if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
+                {
+                    byte result = this.DataSegment.Data[12];
+
+                    return result;
+                }
+                return 0;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += ("LockState=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.LockState) + ",");
+
+                strContent += ("CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, false) + ",");
+
+                strContent += ("LockEvent=" + DORDETEC.Common.ByteTools.ByteToHexString(this.LockEvent) + ",");
+
+                strContent += ("CardValidFlg=" + DORDETEC.Common.ByteTools.ByteToHexString(this.CardValidFlg));
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 开锁成功的应答数据包
+    /// </summary>
+    public class LockOpenRespondPackage : FramePackage
+    {
+        public LockOpenRespondPackage()
+        {
+            this.DataSegment.Signal = 0x05;
+        }
+
+        /// <summary>
+        /// 操作结果
+        /// </summary>
+        public OperateResultEnum OperateResult
+        {
+            get
+            {
+                if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
+                {
+                    byte result = this.DataSegment.Data[0];
+
+                    return (OperateResultEnum)result;
+                }
+
+                return OperateResultEnum.None;
+            }
+        }
+
+        public string PrintContent()
+        {
+            string strContent = "";
+
+            byte[] data = this.DataSegment.Data;
+            if (data != null)
+            {
+                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+            }
+
+            return strContent;
+        }
+    }
+
+    /// <summary>
+    /// 关锁电磁铁请求数据包
+    /// </summary>
+    public class LockCloseSendPackage : FramePackage
+    {
+        public LockCloseSendPackage()
+        {
+            this.DataSegment.Signal = 0x06;
+        }
+    }
+
+    /// <summary>
+    /// 查询锁具当前状态请求数据包
+    /// </summary>
+    public class LockStateQuerySendPackage : FramePackage
+    {
+        public LockStateQuerySendPackage()
+        {
+            this.DataSegment.Signal = 0x16;
+        }
+    }
+
+    /// <summary>
+    /// 开锁请求数据包
+    /// </summary>
+    public class LockOpenSendPackage : FramePackage
+    {
+        public LockOpenSendPackage()
+        {
+            this.DataSegment.Signal = 0x05;
+        }
+    }
+
+    /// <summary>
+    /// 锁具状态
+    /// </summary>
+    public enum LockStateEnum
+    {
+        /// <summary>
+        /// 锁具关闭
+        /// </summary>
+        Closed=0x00,
+
+        /// <summary>
+        /// 锁具打开
+        /// </summary>
+        Opened=0x01,
+
+        /// <summary>
+        /// 无定义
+        /// </summary>
+        None = 0xFF
+    }
+
+    /// <summary>
+    /// 操作结果
+    /// </summary>
+    public enum OperateResultEnum
+    {
+        /// <summary>
+        /// 无效
+        /// </summary>
+        Fail = 0x00,
+
+        /// <summary>
+        /// 有效
+        /// </summary>
+        Success = 0x01,
+
+        /// <summary>
+        /// 无定义
+        /// </summary>
+        None = 0xFF
+    }
+}
