@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using DORDETEC.Common;
 
 namespace DORDETEC.Comm485.DS899
 {
@@ -12,7 +13,7 @@ namespace DORDETEC.Comm485.DS899
     /// 开锁发送数据包，信号为0x05，数据段容量为1字节，数据固定为zero。
     /// 主机发送开锁指令要求门禁控制器输出动作，有输出保持时间的单位为100ms。
     /// </summary>
-    public class LockOpenSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockOpenSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockOpenSendPackage()
         {
@@ -26,7 +27,7 @@ namespace DORDETEC.Comm485.DS899
     /// 开锁响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class LockOpenRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockOpenRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockOpenRespondPackage()
         {
@@ -34,34 +35,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.LOCK_OPEN;
         }
 
-        /// <summary>
-        /// 操作结果，返回0表示作正常，否则异常。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public OperateResultEnum OperateResult
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
-                }
-                return OperateResultEnum.None;
-            }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -71,7 +44,7 @@ namespace DORDETEC.Comm485.DS899
     /// 关锁发送数据包，信号为0x06，数据段容量为1字节，数据固定为zero。
     /// 主机发送关锁指令要求门禁控制器关闭，解除输出信号。
     /// </summary>
-    public class LockCloseSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockCloseSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockCloseSendPackage()
         {
@@ -85,7 +58,7 @@ namespace DORDETEC.Comm485.DS899
     /// 关锁响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class LockCloseRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockCloseRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockCloseRespondPackage()
         {
@@ -93,34 +66,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.LOCK_CLOSE;
         }
 
-        /// <summary>
-        /// 操作结果，返回0表示作正常，否则异常。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public OperateResultEnum OperateResult
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
-                }
-                return OperateResultEnum.None;
-            }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -129,7 +74,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 锁状态查询发送数据包，信号为0x16，数据段容量为1字节，数据固定为zero。
     /// </summary>
-    public class LockStateQuerySendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockStateQuerySendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockStateQuerySendPackage()
         {
@@ -142,7 +87,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 锁状态查询响应时的返回数据包，用于解析收到的用户下行数据。
     /// </summary>
-    public class LockStateQueryRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockStateQueryRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockStateQueryRespondPackage()
         {
@@ -150,35 +95,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.LOCK_STATE;
         }
 
-        /// <summary>
-        /// 锁状态。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public LockStateEnum LockState
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (LockStateEnum)b;
-                }
-                return LockStateEnum.None;
-            }
-        }
-
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "LockState=" + ByteTools.ByteToHexString((byte)this.LockState);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -187,7 +103,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 门禁卡全清发送数据包，信号为0xe2，数据段容量为1字节，数据固定为zero。
     /// </summary>
-    public class CardClearSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardClearSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardClearSendPackage()
         {
@@ -201,7 +117,7 @@ namespace DORDETEC.Comm485.DS899
     /// 门禁卡全清响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class CardClearRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardClearRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardClearRespondPackage()
         {
@@ -209,34 +125,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.CARD_CLEAR;
         }
 
-        /// <summary>
-        /// 操作结果，返回0表示作正常，否则异常。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public OperateResultEnum OperateResult
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
-                }
-                return OperateResultEnum.None;
-            }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -245,23 +133,12 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 添加门禁卡发送数据包，信号为0xe3，数据段为4字节的卡号。
     /// </summary>
-    public class CardAddSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardAddSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardAddSendPackage()
         {
             //重新定义本包的数据段的信号值。
             this.DataSegment.Signal = (ushort)DS899Commands.CARD_ADD;
-        }
-
-        public bool SetPackageData(byte[] data)
-        {
-            if (data == null || data.Length != 4)
-                return false;
-            DataPackage pack = this.DataSegment;
-            pack.Data = data;
-            this.DataSegment = pack;
-            base.DataLength = this.DataSegment.PackageLength;
-            return true;
         }
 
     }
@@ -271,7 +148,7 @@ namespace DORDETEC.Comm485.DS899
     /// 添加门禁卡响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class CardAddRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardAddRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardAddRespondPackage()
         {
@@ -295,18 +172,6 @@ namespace DORDETEC.Comm485.DS899
                 return OperateResultEnum.None;
             }
         }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -315,23 +180,12 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 删除门禁卡发送数据包，信号为0xeb，数据段为4字节的卡号。
     /// </summary>
-    public class CardDeleteSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardDeleteSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardDeleteSendPackage()
         {
             //重新定义本包的数据段的信号值。
             this.DataSegment.Signal = (ushort)DS899Commands.CARD_DELETE;
-        }
-
-        public bool SetPackageData(byte[] data)
-        {
-            if (data == null || data.Length != 4)
-                return false;
-            DataPackage pack = this.DataSegment;
-            pack.Data = data;
-            this.DataSegment = pack;
-            base.DataLength = this.DataSegment.PackageLength;
-            return true;
         }
 
     }
@@ -341,7 +195,7 @@ namespace DORDETEC.Comm485.DS899
     /// 删除门禁卡响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class CardDeleteRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CardDeleteRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CardDeleteRespondPackage()
         {
@@ -365,18 +219,6 @@ namespace DORDETEC.Comm485.DS899
                 return OperateResultEnum.None;
             }
         }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -385,7 +227,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 设置设备ID发送数据包，信号为0xd3，数据段容量为1字节，为新的设备ID。
     /// </summary>
-    public class DeviceIDSetSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class DeviceIDSetSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public DeviceIDSetSendPackage()
         {
@@ -393,23 +235,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.SET_DEV_ADDR;
         }
 
-        public bool SetPackageData(byte devID)
-        {
-            try
-            {
-                byte[] d = new byte[1];
-                d[0] = devID;
-                DataPackage pack = this.DataSegment;
-                pack.Data = d;
-                this.DataSegment = pack;
-                base.DataLength = this.DataSegment.PackageLength;
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
-        }
     }
     #endregion
     #region 设置设备ID响应
@@ -517,7 +342,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 锁初始化到出厂值发送数据包，信号为0xd5。
     /// </summary>
-    public class LockInitSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockInitSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockInitSendPackage()
         {
@@ -531,7 +356,7 @@ namespace DORDETEC.Comm485.DS899
     /// 锁初始化到出厂值响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class LockInitRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class LockInitRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public LockInitRespondPackage()
         {
@@ -539,34 +364,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.LOCK_INIT;
         }
 
-        /// <summary>
-        /// 操作结果，返回0表示作正常，否则异常。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public OperateResultEnum OperateResult
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
-                }
-                return OperateResultEnum.None;
-            }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -575,30 +372,12 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 打开红灯发送数据包，信号为0x03，数据段容量为2字节，为模式和时间。
     /// </summary>
-    public class OpenRedLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class OpenRedLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public OpenRedLedSendPackage()
         {
             //重新定义本包的数据段的信号值。
             this.DataSegment.Signal = (ushort)DS899Commands.LED_RED_OPEN;
-        }
-        public bool SetPackageData(byte mode, byte time)
-        {
-            try
-            {
-                byte[] d = new byte[2];
-                d[0] = mode;
-                d[1] = time;
-                DataPackage pack = this.DataSegment;
-                pack.Data = d;
-                this.DataSegment = pack;
-                base.DataLength = this.DataSegment.PackageLength;
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
         }
     }
     #endregion
@@ -607,7 +386,7 @@ namespace DORDETEC.Comm485.DS899
     /// 打开红灯响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class OpenRedLedRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class OpenRedLedRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public OpenRedLedRespondPackage()
         {
@@ -615,34 +394,6 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.LED_RED_OPEN;
         }
 
-        /// <summary>
-        /// 操作结果，返回0表示作正常，否则异常。
-        /// 本属性的首字节为数据段的数据段的首字节。
-        /// </summary>
-        public OperateResultEnum OperateResult
-        {
-            get
-            {
-                if (DataSegment.Data != null && DataSegment.Data.Length == 1)
-                {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
-                }
-                return OperateResultEnum.None;
-            }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -651,7 +402,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 关闭红灯发送数据包，信号为0x04，数据段容量为1字节，数据固定为zero。
     /// </summary>
-    public class CloseRedLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class CloseRedLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public CloseRedLedSendPackage()
         {
@@ -710,30 +461,12 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 打开绿灯发送数据包，信号为0x13，数据段容量为2字节，为模式和时间。
     /// </summary>
-    public class OpenGreenLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class OpenGreenLedSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public OpenGreenLedSendPackage()
         {
             //重新定义本包的数据段的信号值。
             this.DataSegment.Signal = (ushort)DS899Commands.LED_GREEN_OPEN;
-        }
-        public bool SetPackageData(byte mode, byte time)
-        {
-            try
-            {
-                byte[] d = new byte[2];
-                d[0] = mode;
-                d[1] = time;
-                DataPackage pack = this.DataSegment;
-                pack.Data = d;
-                this.DataSegment = pack;
-                base.DataLength = this.DataSegment.PackageLength;
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
         }
     }
     #endregion
@@ -844,7 +577,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 设置打卡模式发送数据包，信号为0xe5，数据段容量为3字节，为区域ID、模式和时间。
     /// </summary>
-    public class ParameterSetSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class ParameterSetSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public ParameterSetSendPackage()
         {
@@ -853,25 +586,6 @@ namespace DORDETEC.Comm485.DS899
         }
 
 
-        public bool SetPackageData(byte areaID, byte mode, byte time)
-        {
-            try
-            {
-                byte[] d = new byte[3];
-                d[0] = areaID;
-                d[1] = mode;
-                d[2] = time;
-                DataPackage pack = this.DataSegment;
-                pack.Data = d;
-                this.DataSegment = pack;
-                base.DataLength = this.DataSegment.PackageLength;
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
-        }
     }
     #endregion
     #region 设置打卡模式响应
@@ -879,7 +593,7 @@ namespace DORDETEC.Comm485.DS899
     /// 设置打卡模式响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class ParameterSetRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class ParameterSetRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public ParameterSetRespondPackage()
         {
@@ -903,18 +617,6 @@ namespace DORDETEC.Comm485.DS899
                 return OperateResultEnum.None;
             }
         }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
-        }
     }
     #endregion
     #endregion
@@ -923,7 +625,7 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 读取打卡模式设置发送数据包，信号为0xe6，数据段容量为1字节，数据固定为zero。
     /// </summary>
-    public class ParameterReadSendPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class ParameterReadSendPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public ParameterReadSendPackage()
         {
@@ -937,7 +639,7 @@ namespace DORDETEC.Comm485.DS899
     /// 读取打卡模式设置响应时的返回数据包，用于解析收到的用户下行数据，
     /// 从终端返回结果为门禁动作反馈，如果是0，则正常动作，不是，则动作异常。
     /// </summary>
-    public class ParameterReadRespondPackage : DORDETEC.Comm485.DS899.FramePackage
+    public partial class ParameterReadRespondPackage : DORDETEC.Comm485.DS899.FramePackage
     {
         public ParameterReadRespondPackage()
         {
@@ -960,18 +662,6 @@ namespace DORDETEC.Comm485.DS899
                 }
                 return OperateResultEnum.None;
             }
-        }
-        /// <summary>
-        /// 打印包中所有信息内容的全部文本，用于输出日志。
-        /// </summary>
-        public string PrintContent()
-        {
-            string ret = "";
-            if (DataSegment.Data != null)
-            {
-                ret += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
-            }
-            return ret;
         }
     }
     #endregion

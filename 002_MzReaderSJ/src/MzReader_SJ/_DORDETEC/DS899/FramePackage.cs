@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using SJ.Common;
+using DORDETEC.Common;
 
 namespace DORDETEC.Comm485.DS899
 {

@@ -3,13 +3,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 红光灯开启成功的应答数据包
     /// </summary>
-    public class OpenRedLedRespondPackage : FramePackage
+    public partial class OpenRedLedRespondPackage : FramePackage
     {
-        public OpenRedLedRespondPackage()
-        {
-            this.DataSegment.Signal = 0x03;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -45,24 +40,15 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 红光灯关闭请求数据包
     /// </summary>
-    public class CloseRedLedSendPackage : FramePackage
+    public partial class CloseRedLedSendPackage : FramePackage
     {
-        public CloseRedLedSendPackage()
-        {
-            this.DataSegment.Signal = 0x04;
-        }
     }
 
     /// <summary>
     /// 开启绿灯请求数据包
     /// </summary>
-    public class OpenGreenLedSendPackage : FramePackage
+    public partial class OpenGreenLedSendPackage : FramePackage
     {
-        public OpenGreenLedSendPackage()
-        {
-            this.DataSegment.Signal = 0x13;
-        }
-
         /// <summary>
         /// 绿灯闪烁模式（绿灯开灯模式），0x00-常闭，0x01-常开，0x02-闪烁
         /// </summary>
@@ -138,13 +124,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 读取所有配置参数的应答数据包
     /// </summary>
-    public class ParameterReadRespondPackage : FramePackage
+    public partial class ParameterReadRespondPackage : FramePackage
     {
-        public ParameterReadRespondPackage()
-        {
-            this.DataSegment.Signal = 0xE6;
-        }
-
         /// <summary>
         /// 门锁设备标识符，具有唯一性
         /// </summary>
@@ -228,13 +209,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 成功设置所有参数的应答数据包
     /// </summary>
-    public class ParameterSetRespondPackage : FramePackage
+    public partial class ParameterSetRespondPackage : FramePackage
     {
-        public ParameterSetRespondPackage()
-        {
-            this.DataSegment.Signal = 0xE5;
-        }
-
         /// <summary>
         /// 门锁设备标识符，具有唯一性
         /// </summary>
@@ -318,24 +294,15 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 读取锁具所有配置参数请求数据包
     /// </summary>
-    public class ParameterReadSendPackage : FramePackage
+    public partial class ParameterReadSendPackage : FramePackage
     {
-        public ParameterReadSendPackage()
-        {
-            this.DataSegment.Signal = 0xE6;
-        }
     }
 
     /// <summary>
     /// 设置指定参数请求数据包
     /// </summary>
-    public class ParameterSetSendPackage : FramePackage
+    public partial class ParameterSetSendPackage : FramePackage
     {
-        public ParameterSetSendPackage()
-        {
-            this.DataSegment.Signal = 0xE5;
-        }
-
         /// <summary>
         /// 门锁设备所在的区域ID，用于标记设备所处区域，目前协议支持~个区域，取值范围1~255。
         /// </summary>
@@ -429,13 +396,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 红光灯开启请求数据包
     /// </summary>
-    public class OpenRedLedSendPackage : FramePackage
+    public partial class OpenRedLedSendPackage : FramePackage
     {
-        public OpenRedLedSendPackage()
-        {
-            this.DataSegment.Signal = 0x03;
-        }
-
         /// <summary>
         /// 红灯闪烁模式（红灯开灯模式），0x00-常闭，0x01-常开，0x02-闪烁，0x03-蜂鸣
         /// </summary>
@@ -511,13 +473,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 设置设备标识符请求数据包
     /// </summary>
-    public class DeviceIDSetSendPackage : FramePackage
+    public partial class DeviceIDSetSendPackage : FramePackage
     {
-        public DeviceIDSetSendPackage()
-        {
-            this.DataSegment.Signal = 0xD3;
-        }
-
         /// <summary>
         /// 设备识别符
         /// </summary>
@@ -575,13 +532,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 删除卡片的应答数据包
     /// </summary>
-    public class CardDeleteRespondPackage : FramePackage
+    public partial class CardDeleteRespondPackage : FramePackage
     {
-        public CardDeleteRespondPackage()
-        {
-            this.DataSegment.Signal = 0xEB;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -617,13 +569,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 增加卡片的应答数据包
     /// </summary>
-    public class CardAddRespondPackage : FramePackage
+    public partial class CardAddRespondPackage : FramePackage
     {
-        public CardAddRespondPackage()
-        {
-            this.DataSegment.Signal = 0xE3;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -659,13 +606,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 删除卡片请求数据包
     /// </summary>
-    public class CardDeleteSendPackage : FramePackage
+    public partial class CardDeleteSendPackage : FramePackage
     {
-        public CardDeleteSendPackage()
-        {
-            this.DataSegment.Signal = 0xEB;
-        }
-
         /// <summary>
         /// 卡片ID
         /// </summary>
@@ -734,13 +676,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 清除卡片成功的应答数据包
     /// </summary>
-    public class CardClearRespondPackage : FramePackage
+    public partial class CardClearRespondPackage : FramePackage
     {
-        public CardClearRespondPackage()
-        {
-            this.DataSegment.Signal = 0xE2;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -776,13 +713,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 增加卡片请求数据包
     /// </summary>
-    public class CardAddSendPackage : FramePackage
+    public partial class CardAddSendPackage : FramePackage
     {
-        public CardAddSendPackage()
-        {
-            this.DataSegment.Signal = 0xE3;
-        }
-
         /// <summary>
         /// 卡片ID
         /// </summary>
@@ -851,13 +783,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 关锁电磁铁成功的应答数据包
     /// </summary>
-    public class LockCloseRespondPackage : FramePackage
+    public partial class LockCloseRespondPackage : FramePackage
     {
-        public LockCloseRespondPackage()
-        {
-            this.DataSegment.Signal = 0x06;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -893,35 +820,22 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 清除卡片请求数据包
     /// </summary>
-    public class CardClearSendPackage : FramePackage
+    public partial class CardClearSendPackage : FramePackage
     {
-        public CardClearSendPackage()
-        {
-            this.DataSegment.Signal = 0xE2;
-        }
     }
 
     /// <summary>
     /// 初始化请求数据包
     /// </summary>
-    public class LockInitSendPackage : FramePackage
+    public partial class LockInitSendPackage : FramePackage
     {
-        public LockInitSendPackage()
-        {
-            this.DataSegment.Signal = 0xD5;
-        }
     }
 
     /// <summary>
     /// 初始化应答数据包
     /// </summary>
-    public class LockInitRespondPackage : FramePackage
+    public partial class LockInitRespondPackage : FramePackage
     {
-        public LockInitRespondPackage()
-        {
-            this.DataSegment.Signal = 0xD5;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -957,13 +871,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 查询锁具状态的应答数据包
     /// </summary>
-    public class LockStateQueryRespondPackage : FramePackage
+    public partial class LockStateQueryRespondPackage : FramePackage
     {
-        public LockStateQueryRespondPackage()
-        {
-            this.DataSegment.Signal = 0x16;
-        }
-
         /// <summary>
         /// 门空开关状态
         /// </summary>
@@ -1059,13 +968,8 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 开锁成功的应答数据包
     /// </summary>
-    public class LockOpenRespondPackage : FramePackage
+    public partial class LockOpenRespondPackage : FramePackage
     {
-        public LockOpenRespondPackage()
-        {
-            this.DataSegment.Signal = 0x05;
-        }
-
         /// <summary>
         /// 操作结果
         /// </summary>
@@ -1101,34 +1005,22 @@ namespace DORDETEC.Comm485.DS899
     /// <summary>
     /// 关锁电磁铁请求数据包
     /// </summary>
-    public class LockCloseSendPackage : FramePackage
+    public partial class LockCloseSendPackage : FramePackage
     {
-        public LockCloseSendPackage()
-        {
-            this.DataSegment.Signal = 0x06;
-        }
     }
 
     /// <summary>
     /// 查询锁具当前状态请求数据包
     /// </summary>
-    public class LockStateQuerySendPackage : FramePackage
+    public partial class LockStateQuerySendPackage : FramePackage
     {
-        public LockStateQuerySendPackage()
-        {
-            this.DataSegment.Signal = 0x16;
-        }
     }
 
     /// <summary>
     /// 开锁请求数据包
     /// </summary>
-    public class LockOpenSendPackage : FramePackage
+    public partial class LockOpenSendPackage : FramePackage
     {
-        public LockOpenSendPackage()
-        {
-            this.DataSegment.Signal = 0x05;
-        }
     }
 
     /// <summary>

@@ -1,0 +1,29 @@
+namespace DORDETEC.Comm485.DS899
+{
+    /// <summary>
+    /// DS899操作命令（数据段的信号值）
+    /// </summary>
+    public enum DS899Commands : ushort
+    {
+        LED_RED_OPEN = DS899Constants.CMD_OPEN_RED_LED,
+        LED_RED_CLOSE = DS899Constants.CMD_CLOSE_RED_LED,
+        LOCK_OPEN = DS899Constants.CMD_REMOTE_OPEN_LOCK,
+        LOCK_CLOSE = DS899Constants.CMD_REMOTE_CLOSE_LOCK,
+        LED_GREEN_OPEN = DS899Constants.CMD_OPEN_GREEN_LED,
+        LED_GREEN_CLOSE = DS899Constants.CMD_CLOSE_GREEN_LED,
+        LOCK_STATE = DS899Constants.CMD_QUERY_LOCK_STATE,
+        SET_DEV_ADDR = DS899Constants.CMD_SET_DEVICE_ID,
+        READ_DEV_ID = DS899Constants.CMD_READ_DEVICE_ID,
+        LOCK_INIT = DS899Constants.CMD_LOCK_INIT,
+        CARD_CLEAR = DS899Constants.CMD_CARD_CLEAR,
+        CARD_ADD = DS899Constants.CMD_CARD_ADD,
+        ALL_CARD_READ = DS899Constants.CMD_READ_ALL_CARD,
+        SET_PARAMETER = DS899Constants.CMD_SET_PARAMETER,
+        READ_PARAMETER = DS899Constants.CMD_READ_PARAMETER,
+        READ_CARD_TOTAL = DS899Constants.CMD_READ_VALID_CARD_TOTAL,
+        READ_CARD_CODE = DS899Constants.CMD_READ_VALID_CARD_CODE,
+        READ_VERSION = DS899Constants.CMD_READ_VERSION,
+        ALL_CARD_ADD = DS899Constants.CMD_ADD_ALL_CARD,
+        CARD_DELETE = DS899Constants.CMD_CARD_DELETE,
+    }
+}
