@@ -131,7 +131,7 @@ namespace DORDETEC.Comm485.DS899
                         if ((byte)buff[len] == DS899Constants.TAIL_BITS && (byte)buff[len+1] == DS899Constants.TAIL_BITS)
                         {
                             // 2016-06-29:本数据帧最短为13字节：i+1 = len
-                            if (len + 1 < DS899Constants.FIXED_BYTE_LENGTH)
+                            if (len + 2 < DS899Constants.FIXED_BYTE_LENGTH)
                             {
                                 removeByteNum += 1;
                                 buff.RemoveAt(0);
