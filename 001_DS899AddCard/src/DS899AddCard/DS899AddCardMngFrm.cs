@@ -345,7 +345,7 @@ namespace DORDETEC.Tools.DS899AddCard
                 return;
             if (gbOptState == CardOperateStateEnum.ClearCardSingle)
             {
-                if (retPack.OperateResult == OperateResultEnum.OpeSuccess)
+                if (retPack.OperateResult == OperateResultEnum.Success)
                 {
                     SJTools.ShowSucceessDialog("Clear lock card number successfully!");
                 }
@@ -360,7 +360,7 @@ namespace DORDETEC.Tools.DS899AddCard
             }
             else if (gbOptState == CardOperateStateEnum.ClearCard)
             {
-                if (retPack.OperateResult == OperateResultEnum.OpeSuccess)
+                if (retPack.OperateResult == OperateResultEnum.Success)
                 {
                     // 开始授权卡片
                     gbOptState = CardOperateStateEnum.ClearCardSuccess;
