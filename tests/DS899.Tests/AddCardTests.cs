@@ -38,7 +38,10 @@ namespace DS899.Tests
             return condition();
         }
 
-        static DS899AddCardMngFrm OpenWindow(string port)
+        /// <summary>
+        /// Writes Setting.ini with the port, opens the window, runs the test and closes the window (which closes the port).
+        /// </summary>
+        static void WithWindow(string port, Action<DS899AddCardMngFrm> test)
         {
             DS899SettingDataModule settingDM = new DS899SettingDataModule();
             settingDM.DeviceComm = port;
@@ -46,7 +49,14 @@ namespace DS899.Tests
             DS899AddCardMngFrm frm = new DS899AddCardMngFrm();
             frm.Show();
             Application.DoEvents();
-            return frm;
+            try
+            {
+                test(frm);
+            }
+            finally
+            {
+                frm.Close();
+            }
         }
 
         static List<string> Cards(DS899AddCardMngFrm frm)
@@ -57,23 +67,17 @@ namespace DS899.Tests
         [Fact]
         public void WindowStartsWithThePortOfSettingIni()
         {
-            DS899AddCardMngFrm frm = OpenWindow("/dev/ttyUSB7");
-            try
+            WithWindow("/dev/ttyUSB7", frm =>
             {
                 Assert.Equal("DS899 Add Card Tools", frm.Text);
                 Assert.Equal("/dev/ttyUSB7", Field<DS899CommManage>(frm, "gbLockCommMng").PortNum);
-            }
-            finally
-            {
-                frm.Close();
-            }
+            });
         }
 
         [Fact]
         public void SettingDialogSavesTheChosenPortAndTheWindowUsesIt()
         {
-            DS899AddCardMngFrm frm = OpenWindow("/dev/ttyUSB7");
-            try
+            WithWindow("/dev/ttyUSB7", frm =>
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = 100;
@@ -92,11 +96,7 @@ namespace DS899.Tests
 
                 Assert.Equal("/dev/ttyUSB8", new SettingAccess(AppGlobal.IniFile).GetDS899AddCardSetting().DeviceComm);
                 Assert.Equal("/dev/ttyUSB8", Field<DS899CommManage>(frm, "gbLockCommMng").PortNum);
-            }
-            finally
-            {
-                frm.Close();
-            }
+            });
             Assert.Null(new SettingAccess("missing.ini").GetDS899AddCardSetting());
         }
 
@@ -105,8 +105,7 @@ namespace DS899.Tests
         {
             using (SerialPair pair = new SerialPair())
             {
-                DS899AddCardMngFrm frm = OpenWindow(pair.ProgramEnd);
-                try
+                WithWindow(pair.ProgramEnd, frm =>
                 {
                     Field<SimpleButton>(frm, "btnAddCard").PerformClick();
                     FramePackage request = pair.ReadRequest();
@@ -117,11 +116,7 @@ namespace DS899.Tests
                     Assert.Equal("0A0B0C0D", Cards(frm)[0]);
                     DS899CommManage mng = Field<DS899CommManage>(frm, "gbLockCommMng");
                     Assert.True(WaitFor(() => !mng.ComOpened));
-                }
-                finally
-                {
-                    frm.Close();
-                }
+                });
             }
         }
 
@@ -130,13 +125,12 @@ namespace DS899.Tests
         /// </summary>
         static List<string> Authorize(string firstResult, Color expectedPicture)
         {
+            List<string> requests = new List<string>();
             using (SerialPair pair = new SerialPair())
             {
-                DS899AddCardMngFrm frm = OpenWindow(pair.ProgramEnd);
-                try
+                WithWindow(pair.ProgramEnd, frm =>
                 {
                     Field<ListBoxControl>(frm, "listCard").Items.AddRange(new object[] { "0A0B0C0D", "11223344" });
-                    List<string> requests = new List<string>();
                     Task lockTask = Task.Run(() =>
                     {
                         string[] answers = { "01", firstResult, "01" };
@@ -157,13 +151,9 @@ namespace DS899.Tests
                     Assert.Equal(expectedPicture.ToArgb(), picture.GetPixel(1, 1).ToArgb());
                     Assert.True(Field<SimpleButton>(frm, "btnAddLockCard").Enabled);
                     Assert.False(Field<DS899CommManage>(frm, "gbLockCommMng").ComOpened);
-                    return requests;
-                }
-                finally
-                {
-                    frm.Close();
-                }
+                });
             }
+            return requests;
         }
 
         [Fact]
@@ -187,8 +177,7 @@ namespace DS899.Tests
         {
             using (SerialPair pair = new SerialPair())
             {
-                DS899AddCardMngFrm frm = OpenWindow(pair.ProgramEnd);
-                try
+                WithWindow(pair.ProgramEnd, frm =>
                 {
                     SimpleButton btnClearLockCard = Field<SimpleButton>(frm, "btnClearLockCard");
                     btnClearLockCard.PerformClick();
@@ -205,11 +194,7 @@ namespace DS899.Tests
                     box.BeginInvoke(new MethodInvoker(box.Close));
                     Assert.True(WaitFor(() => btnClearLockCard.Enabled));
                     Assert.False(Field<DS899CommManage>(frm, "gbLockCommMng").ComOpened);
-                }
-                finally
-                {
-                    frm.Close();
-                }
+                });
             }
         }
 
@@ -218,8 +203,7 @@ namespace DS899.Tests
         {
             CardIDFileAccess access = new CardIDFileAccess();
             File.Delete(access.FilePath);
-            DS899AddCardMngFrm frm = OpenWindow("/dev/ttyUSB7");
-            try
+            WithWindow("/dev/ttyUSB7", frm =>
             {
                 Field<BarButtonItem>(frm, "barBtnExport").PerformClick();
                 Assert.False(File.Exists(access.FilePath));
@@ -229,18 +213,13 @@ namespace DS899.Tests
                 Field<BarButtonItem>(frm, "barBtnImport").PerformClick();
 
                 Assert.Equal(new[] { "11223344", "0A0B0C0D", "55667788" }, Cards(frm));
-            }
-            finally
-            {
-                frm.Close();
-            }
+            });
         }
 
         [Fact]
         public void DeleteRemovesTheSelectedCardAndClearRemovesAll()
         {
-            DS899AddCardMngFrm frm = OpenWindow("/dev/ttyUSB7");
-            try
+            WithWindow("/dev/ttyUSB7", frm =>
             {
                 ListBoxControl listCard = Field<ListBoxControl>(frm, "listCard");
                 listCard.Items.AddRange(new object[] { "0A0B0C0D", "11223344", "55667788" });
@@ -250,18 +229,13 @@ namespace DS899.Tests
 
                 Field<SimpleButton>(frm, "btnClearCard").PerformClick();
                 Assert.Empty(Cards(frm));
-            }
-            finally
-            {
-                frm.Close();
-            }
+            });
         }
 
         [Fact]
         public void ExitOnTheBarClosesTheWindow()
         {
-            DS899AddCardMngFrm frm = OpenWindow("/dev/ttyUSB7");
-            try
+            WithWindow("/dev/ttyUSB7", frm =>
             {
                 StandaloneBarDockControl dock = Field<StandaloneBarDockControl>(frm, "standaloneBarDockControl2");
                 ToolStrip bar = dock.Controls.OfType<ToolStrip>().Single();
@@ -269,11 +243,7 @@ namespace DS899.Tests
 
                 bar.Items[3].PerformClick();
                 Assert.True(WaitFor(() => !frm.Visible));
-            }
-            finally
-            {
-                frm.Close();
-            }
+            });
         }
     }
 }

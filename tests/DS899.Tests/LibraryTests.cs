@@ -14,26 +14,19 @@ namespace DS899.Tests
         /// <summary>
         /// Sends one command, checks the request's signal and data, answers it and returns what the response event carried.
         /// </summary>
-        static T Exchange<T>(Action<DS899CommManage, Action<T>> subscribe, Action<DS899CommManage> send,
-            DS899Commands command, string requestData, string answerData) where T : FramePackage
+        /// <summary>
+        /// Opens DS899CommManage on the program's end of a serial pair, runs the test and closes the port.
+        /// </summary>
+        static void WithPort(Action<SerialPair, DS899CommManage> test)
         {
             using (SerialPair pair = new SerialPair())
             {
                 DS899CommManage mng = new DS899CommManage();
                 mng.PortNum = pair.ProgramEnd;
-                T received = null;
-                ManualResetEvent done = new ManualResetEvent(false);
-                subscribe(mng, p => { received = p; done.Set(); });
                 Assert.True(mng.OpenCommPort());
                 try
                 {
-                    send(mng);
-                    FramePackage request = pair.ReadRequest();
-                    Assert.Equal((ushort)command, request.DataSegment.Signal);
-                    Assert.Equal(requestData, ByteTools.ByteArrayToHexString(request.DataSegment.Data, false));
-                    pair.Answer(request, answerData);
-                    Assert.True(done.WaitOne(5000), "no " + typeof(T).Name);
-                    return received;
+                    test(pair, mng);
                 }
                 finally
                 {
@@ -42,19 +35,37 @@ namespace DS899.Tests
             }
         }
 
+        /// <summary>
+        /// Sends one command, checks the request's signal and data, answers it and returns what the response event carried.
+        /// </summary>
+        static T Exchange<T>(Action<DS899CommManage, Action<T>> subscribe, Action<DS899CommManage> send,
+            DS899Commands command, string requestData, string answerData) where T : FramePackage
+        {
+            T received = null;
+            WithPort((pair, mng) =>
+            {
+                ManualResetEvent done = new ManualResetEvent(false);
+                subscribe(mng, p => { received = p; done.Set(); });
+                send(mng);
+                FramePackage request = pair.ReadRequest();
+                Assert.Equal((ushort)command, request.DataSegment.Signal);
+                Assert.Equal(requestData, ByteTools.ByteArrayToHexString(request.DataSegment.Data, false));
+                pair.Answer(request, answerData);
+                Assert.True(done.WaitOne(5000), "no " + typeof(T).Name);
+            });
+            return received;
+        }
+
         [Fact]
         public void PortOpensAndCloses()
         {
-            using (SerialPair pair = new SerialPair())
+            WithPort((pair, mng) =>
             {
-                DS899CommManage mng = new DS899CommManage();
-                mng.PortNum = pair.ProgramEnd;
-                Assert.True(mng.OpenCommPort());
                 Assert.True(mng.ComOpened);
                 mng.CloseCommPort();
                 Assert.False(mng.ComOpened);
                 Assert.False(mng.SendPackageData(new byte[] { 0x7e }));
-            }
+            });
         }
 
         [Fact]
@@ -128,47 +139,27 @@ namespace DS899.Tests
         [Fact]
         public void MalformedCardNumbersAreNotSent()
         {
-            using (SerialPair pair = new SerialPair())
+            WithPort((pair, mng) =>
             {
-                DS899CommManage mng = new DS899CommManage();
-                mng.PortNum = pair.ProgramEnd;
-                Assert.True(mng.OpenCommPort());
-                try
-                {
-                    mng.SendCardAdd("0A0B0C");
-                    mng.SendCardAdd("0A0B0CZZ");
-                    Assert.Null(pair.ReadRequest(500));
+                mng.SendCardAdd("0A0B0C");
+                mng.SendCardAdd("0A0B0CZZ");
+                Assert.Null(pair.ReadRequest(500));
 
-                    mng.SendAllCardAdd("11223344,0A0B,XX223344,55667788");
-                    Assert.Equal("1122334455667788", ByteTools.ByteArrayToHexString(pair.ReadRequest().DataSegment.Data, false));
-                }
-                finally
-                {
-                    mng.CloseCommPort();
-                }
-            }
+                mng.SendAllCardAdd("11223344,0A0B,XX223344,55667788");
+                Assert.Equal("1122334455667788", ByteTools.ByteArrayToHexString(pair.ReadRequest().DataSegment.Data, false));
+            });
         }
 
         [Fact]
         public void FramesGoToTheDeviceAddress()
         {
-            using (SerialPair pair = new SerialPair())
+            WithPort((pair, mng) =>
             {
-                DS899CommManage mng = new DS899CommManage();
-                mng.PortNum = pair.ProgramEnd;
-                Assert.True(mng.OpenCommPort());
-                try
-                {
-                    Assert.False(mng.SetDeviceAddress(256));
-                    Assert.True(mng.SetDeviceAddress(7));
-                    mng.SendDeviceIDRead();
-                    Assert.Equal(7, pair.ReadRequest().DestAddress);
-                }
-                finally
-                {
-                    mng.CloseCommPort();
-                }
-            }
+                Assert.False(mng.SetDeviceAddress(256));
+                Assert.True(mng.SetDeviceAddress(7));
+                mng.SendDeviceIDRead();
+                Assert.Equal(7, pair.ReadRequest().DestAddress);
+            });
         }
     }
 }
