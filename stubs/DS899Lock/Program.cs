@@ -4,6 +4,7 @@
 // on the reader, as if swiped. Usage: mono DS899Lock.exe PORT
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using DORDETEC.Common;
@@ -104,7 +105,7 @@ namespace DS899Lock
         {
             for (int i = 0; i < gbCards.Count; i++)
             {
-                if (ByteTools.ByteArrayToHexString(gbCards[i], false) == ByteTools.ByteArrayToHexString(card, false))
+                if (gbCards[i].SequenceEqual(card))
                     return i;
             }
             return -1;
