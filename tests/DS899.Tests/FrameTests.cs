@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading.Tasks;
 using DORDETEC.Common;
 using DORDETEC.Comm485.DS899;
 using Xunit;
@@ -58,6 +60,28 @@ namespace DS899.Tests
             Assert.Equal((ushort)DS899Commands.CARD_ADD, buff.GetPackageData(true).DataSegment.Signal);
             Assert.Equal((ushort)DS899Commands.CARD_CLEAR, buff.GetPackageData(true).DataSegment.Signal);
             Assert.Null(buff.GetPackageData(true));
+        }
+
+        [Fact]
+        public void DataIsWholeWhileTheListenerFillsTheBuffer()
+        {
+            byte[] frame = CardFrame("0A0B0C0D");
+            DS899CommunicateBuff buff = new DS899CommunicateBuff();
+            // the listener fills and empties the buffer for a second while Data is read
+            Task listener = Task.Run(() =>
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 1000)
+                {
+                    buff.Add(frame);
+                    buff.GetPackageData(true);
+                }
+            });
+            while (!listener.IsCompleted)
+            {
+                byte[] data = buff.Data;
+                Assert.True(data.Length == 0 || ByteTools.ByteArrayToHexString(data, false) == ByteTools.ByteArrayToHexString(frame, false));
+            }
         }
 
         [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using DORDETEC.Common;
 using DORDETEC.Comm485.DS899;
@@ -66,6 +68,46 @@ namespace DS899.Tests
                 Assert.False(mng.ComOpened);
                 Assert.False(mng.SendPackageData(new byte[] { 0x7e }));
             });
+        }
+
+        /// <summary>
+        /// Serial lines (pseudo-terminals) this process holds open.
+        /// </summary>
+        static int OpenSerialLines()
+        {
+            Process ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = ls.StandardOutput.ReadToEnd();
+            ls.WaitForExit();
+            return output.Split('\n').Count(line => line.Contains("/dev/pts/"));
+        }
+
+        [Fact]
+        public void ReopeningThePortClosesTheOldOneAndKeepsOneListener()
+        {
+            using (SerialPair pair = new SerialPair())
+            {
+                int before = OpenSerialLines();
+                DS899CommManage mng = new DS899CommManage();
+                mng.PortNum = pair.ProgramEnd;
+                int answers = 0;
+                mng.CardAddRespondEvent += (s, p) => Interlocked.Increment(ref answers);
+                Assert.True(mng.OpenCommPort());
+                Thread.Sleep(25);
+                Assert.True(mng.OpenCommPort());
+                Assert.Equal(before + 1, OpenSerialLines());
+
+                // each answer comes in two pieces: one listener must get both
+                for (int i = 0; i < 4; i++)
+                {
+                    mng.SendCardAdd("0A0B0C0D");
+                    pair.Answer(pair.ReadRequest(), "01", 120);
+                }
+                Thread.Sleep(200);
+                mng.CloseCommPort();
+
+                Assert.Equal(4, answers);
+                Assert.Equal(before, OpenSerialLines());
+            }
         }
 
         [Fact]

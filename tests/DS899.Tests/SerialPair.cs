@@ -49,8 +49,8 @@ namespace DS899.Tests
             }
         }
 
-        /// <summary>Answers a request as the lock does: same signal, back to the sender.</summary>
-        public void Answer(FramePackage request, string hexData)
+        /// <summary>Answers a request as the lock does: same signal, back to the sender, in two pieces pauseMs apart.</summary>
+        public void Answer(FramePackage request, string hexData, int pauseMs = 0)
         {
             DataPackage data = new DataPackage();
             data.Signal = request.DataSegment.Signal;
@@ -59,7 +59,10 @@ namespace DS899.Tests
             answer.DestAddress = request.SrcAddress;
             answer.SrcAddress = request.DestAddress;
             answer.DataSegment = data;
-            _lock.Write(answer.PackFrame(true));
+            byte[] frame = answer.PackFrame(true);
+            _lock.Write(frame.Part(0, 6));
+            Thread.Sleep(pauseMs);
+            _lock.Write(frame.Part(6, frame.Length - 6));
         }
 
         public void Dispose()

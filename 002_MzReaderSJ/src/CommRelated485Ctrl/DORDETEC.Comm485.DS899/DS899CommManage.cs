@@ -93,6 +93,8 @@ namespace DORDETEC.Comm485.DS899
         /// </summary>
         public bool OpenCommPort()
         {
+            // 先关闭已打开的串口及其监听线程
+            CloseCommPort();
             try
             {
                 gbCommPort = new CommPort();
@@ -150,6 +152,7 @@ namespace DORDETEC.Comm485.DS899
             stopCommThreadFlg = false;
             ThreadStart job = new ThreadStart(CommListening);
             Thread commMonitorThread = new Thread(job);
+            commMonitorThread.IsBackground = true;
             commMonitorThread.Start();
             return true;
         }
@@ -180,17 +183,18 @@ namespace DORDETEC.Comm485.DS899
         #region 串口数据接收
         void CommListening()
         {
-            if (gbCommPort == null || !gbCommPort.Opened)
+            CommPort commPort = gbCommPort;
+            if (commPort == null || !commPort.Opened)
                 return;
             DS899CommunicateBuff commBuff = new DS899CommunicateBuff();
             while (true)
             {
                 try
                 {
-                    int rxDataCount = gbCommPort.HasReceiveData();
+                    int rxDataCount = commPort.HasReceiveData();
                     if (rxDataCount > 0)
                     {
-                        byte[] rxData = gbCommPort.Read(rxDataCount);
+                        byte[] rxData = commPort.Read(rxDataCount);
                         if (rxData != null && rxData.Length > 0)
                         {
                             OutputDebugLog("【串口收到数据】 <-- " + ByteTools.ByteArrayToHexString(rxData, true), false);
@@ -212,7 +216,8 @@ namespace DORDETEC.Comm485.DS899
                     OutputDebugLog("串口监听时出错:" + ex.Message);
                 }
                 Thread.Sleep(50);
-                if (stopCommThreadFlg)
+                // 串口已关闭或已重新打开时，结束本监听线程
+                if (stopCommThreadFlg || commPort != gbCommPort)
                     return;
             }
         }

@@ -21,9 +21,12 @@ namespace DORDETEC.Comm485.DS899
         {
             get
             {
-                byte[] data_tmp = new byte[buff.Count];
-                buff.CopyTo(data_tmp);
-                return data_tmp;
+                lock (this)
+                {
+                    byte[] data_tmp = new byte[buff.Count];
+                    buff.CopyTo(data_tmp);
+                    return data_tmp;
+                }
             }
 
         }
