@@ -101,6 +101,44 @@ namespace DS899.Tests
         }
 
         [Fact]
+        public void SettingDialogOpensWhenSettingIniIsMissing()
+        {
+            File.Delete(Path.Combine(Path.GetDirectoryName(typeof(AppGlobal).Assembly.Location), AppGlobal.IniFile));
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                // first the start's error box, then the dialog
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                DS899AddCardSettingFrm dlg = Application.OpenForms.OfType<DS899AddCardSettingFrm>().FirstOrDefault();
+                if (box != null)
+                {
+                    box.Close();
+                }
+                else if (dlg != null && dlg.Visible)
+                {
+                    timer.Stop();
+                    Field<CommSettingUserCtl>(dlg, "commSettingUserCtl").CommPort = "/dev/ttyUSB8";
+                    Field<SimpleButton>(dlg, "btnOK").PerformClick();
+                }
+            };
+            timer.Start();
+            DS899AddCardMngFrm frm = new DS899AddCardMngFrm();
+            frm.Show();
+            try
+            {
+                Assert.Null(Field<DS899CommManage>(frm, "gbLockCommMng"));
+                Field<BarButtonItem>(frm, "barBtnSetting").PerformClick();
+                Assert.Equal("/dev/ttyUSB8", Field<DS899CommManage>(frm, "gbLockCommMng").PortNum);
+            }
+            finally
+            {
+                timer.Stop();
+                frm.Close();
+            }
+        }
+
+        [Fact]
         public void AddReadsTheCardOnTheReader()
         {
             using (SerialPair pair = new SerialPair())
@@ -121,7 +159,7 @@ namespace DS899.Tests
         }
 
         /// <summary>
-        /// Authorizes two listed cards; the lock answers the first card with firstResult. Returns the signals and data the lock got.
+        /// Authorizes two listed cards; the lock answers the first card with firstResult (null: no answer). Returns the signals and data the lock got.
         /// </summary>
         static List<string> Authorize(string firstResult, Color expectedPicture)
         {
@@ -140,12 +178,26 @@ namespace DS899.Tests
                             if (request == null)
                                 return;
                             requests.Add(request.DataSegment.Signal.ToString("X2") + ":" + ByteTools.ByteArrayToHexString(request.DataSegment.Data, false));
+                            if (answers[i] == null)
+                                return;
                             pair.Answer(request, answers[i]);
                         }
                     });
 
+                    // a window still waiting after 15 s is failed and let go
+                    bool hung = false;
+                    System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer { Interval = 15000 };
+                    watchdog.Tick += delegate
+                    {
+                        watchdog.Stop();
+                        hung = true;
+                        frm.GetType().GetField("gbOptState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frm, DS899AddCardMngFrm.CardOperateStateEnum.AddCardFail);
+                    };
+                    watchdog.Start();
                     Field<SimpleButton>(frm, "btnAddLockCard").PerformClick();
+                    watchdog.Stop();
 
+                    Assert.False(hung);
                     Assert.True(lockTask.Wait(10000));
                     Bitmap picture = (Bitmap)Field<PictureBox>(frm, "picResult").Image;
                     Assert.Equal(expectedPicture.ToArgb(), picture.GetPixel(1, 1).ToArgb());
@@ -168,6 +220,14 @@ namespace DS899.Tests
         public void AuthorizeStopsAtARefusedCard()
         {
             List<string> requests = Authorize("00", Color.FromArgb(200, 0, 0));
+
+            Assert.Equal(new[] { "E2:", "E3:0A0B0C0D" }, requests);
+        }
+
+        [Fact]
+        public void AuthorizeStopsWhenTheLockDoesNotAnswer()
+        {
+            List<string> requests = Authorize(null, Color.FromArgb(200, 0, 0));
 
             Assert.Equal(new[] { "E2:", "E3:0A0B0C0D" }, requests);
         }

@@ -105,7 +105,8 @@ namespace DORDETEC.Tools.DS899AddCard
         private void barBtnSetting_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             DS899AddCardSettingFrm frm = new DS899AddCardSettingFrm();
-            frm.SettingDM = gbSettingDM.Clone();
+            // 配置未读取到时，以空配置打开设置窗体
+            frm.SettingDM = gbSettingDM != null ? gbSettingDM.Clone() : new DS899SettingDataModule();
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 //  读取配置文件配置项
@@ -481,6 +482,7 @@ namespace DORDETEC.Tools.DS899AddCard
             else
             {
                 statusCom.Text = "";
+                SJTools.ShowErrorDialog("Failed to open the lock serial port!");
             }
 
             gbOptState = CardOperateStateEnum.None;
@@ -499,6 +501,8 @@ namespace DORDETEC.Tools.DS899AddCard
 
             // 在正在授权卡片时锁定授权按钮
             SetControlEnabled(btnAddLockCard, false);
+            // 等待锁应答的秒数
+            int waitCount = 0;
             try
             {
                 while (true)
@@ -541,6 +545,19 @@ namespace DORDETEC.Tools.DS899AddCard
                         Application.DoEvents();
                     }
 
+                    // 锁5秒内无应答，视为清空或授权失败
+                    if (gbOptState == CardOperateStateEnum.ClearCard || gbOptState == CardOperateStateEnum.AddCard)
+                    {
+                        if (++waitCount >= 5)
+                        {
+                            gbOptState = gbOptState == CardOperateStateEnum.ClearCard ? CardOperateStateEnum.ClearCardFail : CardOperateStateEnum.AddCardFail;
+                        }
+                    }
+                    else
+                    {
+                        waitCount = 0;
+                    }
+
                     // 清空卡片失败或是授权卡片失败则直接退出
                     if (gbOptState == CardOperateStateEnum.ClearCardFail || gbOptState == CardOperateStateEnum.AddCardFail)
                     {
@@ -552,7 +569,8 @@ namespace DORDETEC.Tools.DS899AddCard
             }
             catch
             {
-
+                // 授权过程出错，显示授权失败状态图标
+                ShowPicture(picResult, false);
             }
             finally
             {
