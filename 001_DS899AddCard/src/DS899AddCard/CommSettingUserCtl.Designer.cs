@@ -62,7 +62,7 @@ namespace DORDETEC.Tools.DS899AddCard
             this.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.Name = "CommSettingUserCtl";
             this.Size = new System.Drawing.Size(173, 31);
-            this.Load += new System.EventHandler(this.BleUserCtl_Load);
+            this.Load += new System.EventHandler(this.CommSettingUserCtl_Load);
             ((System.ComponentModel.ISupportInitialize)(this.cmbPorts.Properties)).EndInit();
             this.ResumeLayout(false);
 

@@ -16,7 +16,7 @@ namespace DORDETEC.Tools.DS899AddCard
         public string LabelName
         {
             get { return _lblName; }
-            set { _lblName = value; lblName.Text = value.ToString(); }
+            set { _lblName = value; lblName.Text = value; }
         }
         public string CommPort
         {
@@ -29,7 +29,7 @@ namespace DORDETEC.Tools.DS899AddCard
 
                 return _commPort;
             }
-            set { _commPort = value; cmbPorts.SelectedItem = value.ToString(); }
+            set { _commPort = value; cmbPorts.SelectedItem = value; }
         }
 
         public CommSettingUserCtl()
@@ -37,10 +37,10 @@ namespace DORDETEC.Tools.DS899AddCard
             InitializeComponent();
         }
 
-        private void BleUserCtl_Load(object sender, EventArgs e)
+        private void CommSettingUserCtl_Load(object sender, EventArgs e)
         {
             LoadPorts();
-            this.cmbPorts.SelectedItem = this._commPort.ToString();
+            this.cmbPorts.SelectedItem = this._commPort;
         }
         void LoadPorts()
         {
