@@ -49,7 +49,7 @@ namespace DORDETEC.Tools.DS899AddCard
             SetControlCenter();
 
             // 读取配置文件配置项
-            SettingAccess access = new SettingAccess("Setting.ini");
+            SettingAccess access = new SettingAccess(AppGlobal.IniFile);
             gbSettingDM = access.GetDS899AddCardSetting();
             if (gbSettingDM == null)
             {
@@ -110,7 +110,7 @@ namespace DORDETEC.Tools.DS899AddCard
             if (frm.ShowDialog() == DialogResult.OK)
             {
                 //  读取配置文件配置项
-                SettingAccess access = new SettingAccess("Setting.ini");
+                SettingAccess access = new SettingAccess(AppGlobal.IniFile);
                 gbSettingDM = access.GetDS899AddCardSetting();
                 if (gbLockCommMng != null)
                 {
@@ -273,11 +273,11 @@ namespace DORDETEC.Tools.DS899AddCard
             {
                 if (flg == true)
                 {
-                    img = DS899AddCardTools.GetImageByName("ok.png");
+                    img = DS899AddCardTools.GetImageByName(AppGlobal.IMAGE_NAME_OK);
                 }
                 else if (flg == false)
                 {
-                    img = DS899AddCardTools.GetImageByName("error.png");
+                    img = DS899AddCardTools.GetImageByName(AppGlobal.IMAGE_NAME_ERROR);
                 }
             }
             SetPictureImage(ctl, img);
@@ -378,7 +378,7 @@ namespace DORDETEC.Tools.DS899AddCard
         {
             if (retPack == null)
                 return;
-            if (retPack.Result == 0x01)
+            if (retPack.OperateResult == OperateResultEnum.Success)
             {
                 SetStatusLabelText(statusMsg, "Card number " + (cardIndex + 1) + " authorization succeeded!");
                 // 改变授权卡片状态
