@@ -961,8 +961,7 @@ namespace DORDETEC.Comm485.DS899
         {
             if (index < 0 || index > 255)
                 return false;
-            byte newaddr = (byte)index;
-            this._devAddress = newaddr;
+            this._devAddress = (byte)index;
             return true;
         }
         #endregion

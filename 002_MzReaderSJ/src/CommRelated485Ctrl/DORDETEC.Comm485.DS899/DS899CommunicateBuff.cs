@@ -83,7 +83,7 @@ namespace DORDETEC.Comm485.DS899
                 return;
 
             // 找到数据头
-            int index = buff.IndexOf((byte)DS899Constants.HEAD_BITS);
+            int index = buff.IndexOf(DS899Constants.HEAD_BITS);
             if (index < 0)
             {
                 removeByteNum += buff.Count;

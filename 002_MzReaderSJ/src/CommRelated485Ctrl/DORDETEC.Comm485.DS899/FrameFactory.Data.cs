@@ -1,3 +1,5 @@
+using DORDETEC.Common;
+
 namespace DORDETEC.Comm485.DS899
 {
     /// <summary>
@@ -14,9 +16,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (OperateResultEnum)result;
+                    return (OperateResultEnum)this.DataSegment.Data[0];
                 }
 
                 return OperateResultEnum.None;
@@ -27,10 +27,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+                strContent += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
             }
 
             return strContent;
@@ -109,12 +108,11 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+                strContent += "Mode=" + ByteTools.ByteToHexString(this.Mode) + ",";
 
-                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+                strContent += "Time=" + ByteTools.ByteToHexString(this.Time);
             }
 
             return strContent;
@@ -190,16 +188,15 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID) + ",";
+                strContent += "DeviceID=" + ByteTools.ByteToHexString(this.DeviceID) + ",";
 
-                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+                strContent += "AreaID=" + ByteTools.ByteToHexString(this.AreaID) + ",";
 
-                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+                strContent += "Mode=" + ByteTools.ByteToHexString(this.Mode) + ",";
 
-                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+                strContent += "Time=" + ByteTools.ByteToHexString(this.Time);
             }
 
             return strContent;
@@ -275,16 +272,15 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID) + ",";
+                strContent += "DeviceID=" + ByteTools.ByteToHexString(this.DeviceID) + ",";
 
-                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+                strContent += "AreaID=" + ByteTools.ByteToHexString(this.AreaID) + ",";
 
-                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+                strContent += "Mode=" + ByteTools.ByteToHexString(this.Mode) + ",";
 
-                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+                strContent += "Time=" + ByteTools.ByteToHexString(this.Time);
             }
 
             return strContent;
@@ -379,14 +375,13 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "AreaID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.AreaID) + ",";
+                strContent += "AreaID=" + ByteTools.ByteToHexString(this.AreaID) + ",";
 
-                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+                strContent += "Mode=" + ByteTools.ByteToHexString(this.Mode) + ",";
 
-                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+                strContent += "Time=" + ByteTools.ByteToHexString(this.Time);
             }
 
             return strContent;
@@ -458,12 +453,11 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "Mode=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Mode) + ",";
+                strContent += "Mode=" + ByteTools.ByteToHexString(this.Mode) + ",";
 
-                strContent += "Time=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Time);
+                strContent += "Time=" + ByteTools.ByteToHexString(this.Time);
             }
 
             return strContent;
@@ -519,10 +513,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "DeviceID=" + DORDETEC.Common.ByteTools.ByteToHexString(this.DeviceID);
+                strContent += "DeviceID=" + ByteTools.ByteToHexString(this.DeviceID);
             }
 
             return strContent;
@@ -543,9 +536,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return result;
+                    return this.DataSegment.Data[0];
                 }
 
                 return 0;
@@ -556,10 +547,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "Result=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Result);
+                strContent += "Result=" + ByteTools.ByteToHexString(this.Result);
             }
 
             return strContent;
@@ -580,9 +570,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return result;
+                    return this.DataSegment.Data[0];
                 }
 
                 return 0;
@@ -593,10 +581,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "Result=" + DORDETEC.Common.ByteTools.ByteToHexString(this.Result);
+                strContent += "Result=" + ByteTools.ByteToHexString(this.Result);
             }
 
             return strContent;
@@ -619,7 +606,7 @@ namespace DORDETEC.Comm485.DS899
                 {
                     byte[] result = new byte[4];
 
-                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
+                    ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
 
                     return result;
                 }
@@ -663,10 +650,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, true);
+                strContent += "CardID=" + ByteTools.ByteArrayToHexString(this.CardID, true);
             }
 
             return strContent;
@@ -687,9 +673,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (OperateResultEnum)result;
+                    return (OperateResultEnum)this.DataSegment.Data[0];
                 }
 
                 return OperateResultEnum.None;
@@ -700,10 +684,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+                strContent += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
             }
 
             return strContent;
@@ -726,7 +709,7 @@ namespace DORDETEC.Comm485.DS899
                 {
                     byte[] result = new byte[4];
 
-                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
+                    ByteTools.CopyToArray(this.DataSegment.Data, result, 0, 0);
 
                     return result;
                 }
@@ -770,10 +753,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, true);
+                strContent += "CardID=" + ByteTools.ByteArrayToHexString(this.CardID, true);
             }
 
             return strContent;
@@ -794,9 +776,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (OperateResultEnum)result;
+                    return (OperateResultEnum)this.DataSegment.Data[0];
                 }
 
                 return OperateResultEnum.None;
@@ -807,10 +787,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+                strContent += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
             }
 
             return strContent;
@@ -845,9 +824,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (OperateResultEnum)result;
+                    return (OperateResultEnum)this.DataSegment.Data[0];
                 }
 
                 return OperateResultEnum.None;
@@ -858,10 +835,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+                strContent += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
             }
 
             return strContent;
@@ -882,9 +858,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (LockStateEnum)result;
+                    return (LockStateEnum)this.DataSegment.Data[0];
                 }
                 return LockStateEnum.None;
             }
@@ -901,7 +875,7 @@ namespace DORDETEC.Comm485.DS899
                 {
                     byte[] result = new byte[4];
 
-                    DORDETEC.Common.ByteTools.CopyToArray(this.DataSegment.Data, result, 1, 0);
+                    ByteTools.CopyToArray(this.DataSegment.Data, result, 1, 0);
 
                     return result;
                 }
@@ -920,9 +894,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
                 {
-                    byte result = this.DataSegment.Data[11];
-
-                    return result;
+                    return this.DataSegment.Data[11];
                 }
                 return 0;
             }
@@ -937,9 +909,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if ((this.DataSegment.Data != null) && this.DataSegment.Data.Length >= 13)
                 {
-                    byte result = this.DataSegment.Data[12];
-
-                    return result;
+                    return this.DataSegment.Data[12];
                 }
                 return 0;
             }
@@ -949,16 +919,15 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += ("LockState=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.LockState) + ",");
+                strContent += ("LockState=" + ByteTools.ByteToHexString((byte)this.LockState) + ",");
 
-                strContent += ("CardID=" + DORDETEC.Common.ByteTools.ByteArrayToHexString(this.CardID, false) + ",");
+                strContent += ("CardID=" + ByteTools.ByteArrayToHexString(this.CardID, false) + ",");
 
-                strContent += ("LockEvent=" + DORDETEC.Common.ByteTools.ByteToHexString(this.LockEvent) + ",");
+                strContent += ("LockEvent=" + ByteTools.ByteToHexString(this.LockEvent) + ",");
 
-                strContent += ("CardValidFlg=" + DORDETEC.Common.ByteTools.ByteToHexString(this.CardValidFlg));
+                strContent += ("CardValidFlg=" + ByteTools.ByteToHexString(this.CardValidFlg));
             }
 
             return strContent;
@@ -979,9 +948,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (this.DataSegment.Data != null && this.DataSegment.Data.Length == 1)
                 {
-                    byte result = this.DataSegment.Data[0];
-
-                    return (OperateResultEnum)result;
+                    return (OperateResultEnum)this.DataSegment.Data[0];
                 }
 
                 return OperateResultEnum.None;
@@ -992,10 +959,9 @@ namespace DORDETEC.Comm485.DS899
         {
             string strContent = "";
 
-            byte[] data = this.DataSegment.Data;
-            if (data != null)
+            if (this.DataSegment.Data != null)
             {
-                strContent += "OperateResult=" + DORDETEC.Common.ByteTools.ByteToHexString((byte)this.OperateResult);
+                strContent += "OperateResult=" + ByteTools.ByteToHexString((byte)this.OperateResult);
             }
 
             return strContent;

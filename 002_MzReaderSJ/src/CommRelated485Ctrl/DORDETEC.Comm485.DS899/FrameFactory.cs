@@ -166,8 +166,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -213,8 +212,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -259,8 +257,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length >= 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return b;
+                    return DataSegment.Data[0];
                 }
                 return 0;
             }
@@ -316,8 +313,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length >= 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return b;
+                    return DataSegment.Data[0];
                 }
                 return 0;
             }
@@ -434,8 +430,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -493,8 +488,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -551,8 +545,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -611,8 +604,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -657,8 +649,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return (OperateResultEnum)b;
+                    return (OperateResultEnum)DataSegment.Data[0];
                 }
                 return OperateResultEnum.None;
             }
@@ -702,8 +693,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 2)
                 {
-                    int rtn = (DataSegment.Data[0] << 8) + DataSegment.Data[1];
-                    return rtn;
+                    return (DataSegment.Data[0] << 8) + DataSegment.Data[1];
                 }
                 return 0;
             }
@@ -746,8 +736,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length >= 2)
                 {
-                    int rtn = (DataSegment.Data[0] << 8) + DataSegment.Data[1];
-                    return rtn;
+                    return (DataSegment.Data[0] << 8) + DataSegment.Data[1];
                 }
                 return 0;
             }
@@ -867,8 +856,7 @@ namespace DORDETEC.Comm485.DS899
                 {
                     byte[] rtn = new byte[3];
                     ByteTools.CopyToArray(DataSegment.Data, rtn, 0);
-                    string s1 = System.Text.Encoding.ASCII.GetString(rtn);
-                    return s1;
+                    return Encoding.ASCII.GetString(rtn);
                 }
                 return "";
             }
@@ -885,8 +873,7 @@ namespace DORDETEC.Comm485.DS899
                 {
                     byte[] rtn = new byte[3];
                     ByteTools.CopyToArray(DataSegment.Data, rtn, 3);
-                    string s1=System.Text.Encoding.ASCII.GetString(rtn);
-                    return s1;
+                    return Encoding.ASCII.GetString(rtn);
                 }
                 return null;
             }
@@ -920,7 +907,7 @@ namespace DORDETEC.Comm485.DS899
             this.DataSegment.Signal = (ushort)DS899Commands.ALL_CARD_ADD;
         }
 
-        public System.Collections.Generic.List<byte[]> AllCards
+        public List<byte[]> AllCards
         {
             get
             {
@@ -937,7 +924,7 @@ namespace DORDETEC.Comm485.DS899
                 return cards;
             }
         }
-        public bool SetPackageData( System.Collections.Generic.List<byte[]> cardList)
+        public bool SetPackageData( List<byte[]> cardList)
         {
             if (cardList == null || cardList.Count <=0)
                 return false;
@@ -1009,8 +996,7 @@ namespace DORDETEC.Comm485.DS899
             {
                 if (DataSegment.Data != null && DataSegment.Data.Length == 1)
                 {
-                    byte b = DataSegment.Data[0];
-                    return b;
+                    return DataSegment.Data[0];
                 }
                 return 0;
             }
@@ -1061,7 +1047,7 @@ namespace DORDETEC.Comm485.DS899
         /// 所有卡信息
         /// 每一个卡号是4个字节
         /// </summary>
-        public System.Collections.Generic.List<byte[]> AllCards
+        public List<byte[]> AllCards
         {
             get
             {
