@@ -14,9 +14,6 @@ namespace DS899.Tests
     public class LibraryTests
     {
         /// <summary>
-        /// Sends one command, checks the request's signal and data, answers it and returns what the response event carried.
-        /// </summary>
-        /// <summary>
         /// Opens DS899CommManage on the program's end of a serial pair, runs the test and closes the port.
         /// </summary>
         static void WithPort(Action<SerialPair, DS899CommManage> test)
