@@ -172,8 +172,7 @@ namespace DORDETEC.Comm485.DS899
 
                         // 对当前数据域进行解析:必须验证通过才算成功
                         FramePackage frameTemp = new FramePackage();
-                        bool bFlg = frameTemp.DivideFrame(curPkg, true);
-                        if (bFlg == true)
+                        if (frameTemp.DivideFrame(curPkg, true))
                         {
                             // 已经获取到数据段,进行数据段处理
                             if (removeFlg)

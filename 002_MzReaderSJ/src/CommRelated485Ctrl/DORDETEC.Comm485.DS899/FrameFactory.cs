@@ -931,8 +931,7 @@ namespace DORDETEC.Comm485.DS899
 
             try
             {
-                int allLen=cardList.Count*4;
-                byte[] d = new byte[allLen ];
+                byte[] d = new byte[cardList.Count * 4];
                 for (int i = 0; i < cardList.Count; i++)
                 {
                     byte[] oneCard=cardList[i];
